@@ -19,9 +19,9 @@ namespace ConsoleApplication1
             int id = 0;
             string line;
             var sr = new StreamReader(args[0]);
-            string temp = args[0].Replace(".txt", "_tmp.txt");
-            // Appends, so an existing temp file keeps its old text ahead of the output.
-            StreamWriter sw = new StreamWriter(temp, true);
+            string temp = Path.ChangeExtension(args[0], null) + "_tmp.txt";
+            // Overwrites any temp file left over from an earlier run.
+            StreamWriter sw = new StreamWriter(temp, false);
 
             while ((line = sr.ReadLine()) != null)
             {

@@ -19,12 +19,17 @@ namespace ConsoleApplication1
         [Fact]
         public void RewritesIdsInPlace()
         {
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
-            File.WriteAllLines(path, new[] { "a", "\tx$END:", "$ID:5", "b$ID:1$END:", "y$END:" });
+            // First a file whose temp file was left by an earlier run, then a file without ".txt".
+            string name = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            File.WriteAllText(name + "_tmp.txt", "old\n");
+            foreach (string path in new[] { name + ".txt", name })
+            {
+                File.WriteAllLines(path, new[] { "a", "\tx$END:", "$ID:5", "b$ID:1$END:", "y$END:" });
 
-            Assert.Equal(path + "を展開-変換完了", Run(path));
-            Assert.Equal(new[] { "a", "\tx$ID:0", "\tx$END:", "y$ID:1", "y$END:" }, File.ReadAllLines(path));
-            File.Delete(path);
+                Assert.Equal(path + "を展開-変換完了", Run(path));
+                Assert.Equal(new[] { "a", "\tx$ID:0", "\tx$END:", "y$ID:1", "y$END:" }, File.ReadAllLines(path));
+                File.Delete(path);
+            }
         }
 
         [Fact]
